@@ -358,8 +358,9 @@ namespace KPnGapenBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
-            // The previous channel is replaced without being closed or aborted. Only the channel
-            // held at the time Dispose runs gets closed.
+            // The previous channel is aborted, as after a dropped connection it cannot be closed.
+            if (com != null)
+                ((IClientChannel)com).Abort();
             com = new ServiceWrapper<IAppServerService>(valueA, valueB).Channel;
         }
 
