@@ -58,20 +58,11 @@ namespace KPnGapenBD
                     return stub;
                 }
             }
-            catch (TimeoutException)
+            catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                InicializaServer();
-                var stub = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-
-                if (stub == null)
-                {
-                    return DBNull.Value;
-                }
-                else
-                {
-                    return stub;
-                }
+                // Not retried: the server may already have applied the delta.
+                throw new COMException(e.GetType().FullName + Message);
             }
             catch (Exception e)
             {
@@ -614,8 +605,8 @@ namespace KPnGapenBD
             {
                 object[] in_param = (object[])pDataIN;
                 object[] out_param;
-                // The call is retried once after a re-login, both on a dropped connection and on a
-                // timeout, so the SQL may run twice on the server if the first call reached it.
+                // The call is retried once after a re-login on a dropped connection. A timeout is
+                // not retried, because the SQL may already have run on the server.
                 var stub = com.EjecutarSQL(in_param, out out_param, out pStError);
                 pDataOUT = out_param;
                 return stub;
@@ -638,16 +629,10 @@ namespace KPnGapenBD
                 pDataOUT = out_param;
                 return stub;
             }
-            catch (TimeoutException)
+            catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                InicializaServer();
-                object[] in_param = (object[])pDataIN;
-                object[] out_param;
-
-                var stub = com.EjecutarSQL(in_param, out out_param, out pStError);
-                pDataOUT = out_param;
-                return stub;
+                throw new COMException(e.GetType().FullName + "  " + Message);
             }
             catch (Exception e)
             {

@@ -130,12 +130,12 @@ namespace AppServer
     public class Program
     {
         /// <summary>
-        /// Opens the service on a net.tcp address with security mode None, passing the text of a
-        /// FaultException on to the client.
+        /// Opens the service (AppServerService unless another type is given) on a net.tcp address
+        /// with security mode None, passing the text of a FaultException on to the client.
         /// </summary>
-        public static ServiceHost Inicia(string address)
+        public static ServiceHost Inicia(string address, Type servicio = null)
         {
-            var host = new ServiceHost(typeof(AppServerService));
+            var host = new ServiceHost(servicio ?? typeof(AppServerService));
             host.AddServiceEndpoint(typeof(IAppServerService), new NetTcpBinding(SecurityMode.None), address);
             host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
             host.Open();
