@@ -98,9 +98,8 @@ namespace KPnGapenBD
             try
             {
                 var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
-                // Params is passed by ref, so the caller always gets back an empty string and
-                // never the array the server may have changed. The retry paths below do the same.
-                Params = "";
+                // Params is passed by ref, so the caller gets back the array as the server left it.
+                Params = arrParam;
                 return stub;
             }
             catch (FaultException e)
@@ -115,7 +114,7 @@ namespace KPnGapenBD
                 // arrParam may already have been changed by the failed call, because it is passed
                 // by ref. It is sent again as it now stands.
                 var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
-                Params = "";
+                Params = arrParam;
                 return stub;
             }
             catch (TimeoutException)
@@ -123,7 +122,7 @@ namespace KPnGapenBD
                 //Falla de Tiempo de Espera
                 InicializaServer();
                 var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
-                Params = "";
+                Params = arrParam;
                 return stub;
             }
             catch (Exception e)
