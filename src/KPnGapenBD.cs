@@ -62,7 +62,7 @@ namespace KPnGapenBD
             {
                 //Falla de Tiempo de Espera
                 // Not retried: the server may already have applied the delta.
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -167,7 +167,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
 
             }
             catch (Exception e)
@@ -197,7 +197,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
 
             }
             catch (Exception e)
@@ -229,7 +229,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
 
             }
             catch (Exception e)
@@ -259,7 +259,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
 
             }
             catch (Exception e)
@@ -289,7 +289,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
 
             }
             catch (Exception e)
@@ -308,7 +308,7 @@ namespace KPnGapenBD
         /// This fixed text is appended to the exception type name when a call fails on a timeout or
         /// a dropped connection and is not retried.
         /// </summary>
-        string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
+        string MensajeInactividad = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
         #region Atributos
         object g_data_in;
@@ -438,12 +438,12 @@ namespace KPnGapenBD
             }
             catch (CommunicationException e) //Falla de Infraestructura de Comunicación
             {
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + Message);
+                throw new COMException(e.GetType().FullName + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -467,12 +467,12 @@ namespace KPnGapenBD
             {
                 // Connection and timeout failures throw here without reconnecting. Only the AS_
                 // calls that have a retry, and EjecutarSQL, log in again.
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -494,12 +494,12 @@ namespace KPnGapenBD
             }
             catch (CommunicationException e) //Falla de Infraestructura de Comunicación
             {
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -526,12 +526,12 @@ namespace KPnGapenBD
             }
             catch (CommunicationException e) //Falla de Infraestructura de Comunicación
             {
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -556,12 +556,12 @@ namespace KPnGapenBD
             }
             catch (CommunicationException e) //Falla de Infraestructura de Comunicación
             {
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -584,12 +584,12 @@ namespace KPnGapenBD
             }
             catch (CommunicationException e) //Falla de Infraestructura de Comunicación
             {
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
@@ -631,7 +631,7 @@ namespace KPnGapenBD
             catch (TimeoutException e)
             {
                 //Falla de Tiempo de Espera
-                throw new COMException(e.GetType().FullName + "  " + Message);
+                throw new COMException(e.GetType().FullName + "  " + MensajeInactividad);
             }
             catch (Exception e)
             {
