@@ -23,8 +23,8 @@ namespace KPnGapenBD
         {
             try
             {
-                var stub = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (stub == null)
+                var result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+                if (result == null)
                 {
                     // A null reply from the server becomes DBNull.Value, so the COM caller
                     // receives an empty Variant instead of a null object.
@@ -32,7 +32,7 @@ namespace KPnGapenBD
                 }
                 else
                 {
-                    return stub;
+                    return result;
                 }
 
             }
@@ -48,14 +48,14 @@ namespace KPnGapenBD
                 InicializaServer();
                 // Only one retry is made. An exception from InicializaServer or from this second
                 // call leaves the catch block as it is and is not wrapped in a COMException.
-                var stub = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (stub == null)
+                var result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+                if (result == null)
                 {
                     return DBNull.Value;
                 }
                 else
                 {
-                    return stub;
+                    return result;
                 }
             }
             catch (TimeoutException e)
@@ -97,10 +97,10 @@ namespace KPnGapenBD
 
             try
             {
-                var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
+                var result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
                 // Params is passed by ref, so the caller gets back the array as the server left it.
                 Params = arrParam;
-                return stub;
+                return result;
             }
             catch (FaultException e)
             {
@@ -113,17 +113,17 @@ namespace KPnGapenBD
                 InicializaServer();
                 // arrParam may already have been changed by the failed call, because it is passed
                 // by ref. It is sent again as it now stands.
-                var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
+                var result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
                 Params = arrParam;
-                return stub;
+                return result;
             }
             catch (TimeoutException)
             {
                 //Falla de Tiempo de Espera
                 InicializaServer();
-                var stub = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
+                var result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrParam, ref OwnerData);
                 Params = arrParam;
-                return stub;
+                return result;
             }
             catch (Exception e)
             {
@@ -383,9 +383,9 @@ namespace KPnGapenBD
                 object[] in_param = (object[])p_data_in;
                 object[] out_param;
 
-                var STub = com.ProgramLogin(in_param, out out_param, out p_txtError);
+                var result = com.ProgramLogin(in_param, out out_param, out p_txtError);
                 p_data_out = out_param;
-                return STub;
+                return result;
             }
             catch (FaultException e)
             {
@@ -427,9 +427,9 @@ namespace KPnGapenBD
             try
             {
                 object[] out_param;
-                var STub = com.Generic(arrDataIN, out out_param);
+                var result = com.Generic(arrDataIN, out out_param);
                 pDataOUT = out_param;
-                return STub;
+                return result;
             }
             catch (FaultException e)
             {
@@ -546,8 +546,8 @@ namespace KPnGapenBD
             {
                 object[] in_param = (object[])pDataIN;
 
-                var STub = com.GenerarRMT(in_param);
-                return STub;
+                var result = com.GenerarRMT(in_param);
+                return result;
             }
             catch (FaultException e)
             {
@@ -606,9 +606,9 @@ namespace KPnGapenBD
                 object[] out_param;
                 // The call is retried once after a re-login on a dropped connection. A timeout is
                 // not retried, because the SQL may already have run on the server.
-                var stub = com.EjecutarSQL(in_param, out out_param, out pStError);
+                var result = com.EjecutarSQL(in_param, out out_param, out pStError);
                 pDataOUT = out_param;
-                return stub;
+                return result;
             }
             catch (FaultException e)
             {
@@ -624,9 +624,9 @@ namespace KPnGapenBD
                 object[] in_param = (object[])pDataIN;
                 object[] out_param;
 
-                var stub = com.EjecutarSQL(in_param, out out_param, out pStError);
+                var result = com.EjecutarSQL(in_param, out out_param, out pStError);
                 pDataOUT = out_param;
-                return stub;
+                return result;
             }
             catch (TimeoutException e)
             {
