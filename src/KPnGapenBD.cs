@@ -546,8 +546,7 @@ namespace KPnGapenBD
             {
                 object[] in_param = (object[])pDataIN;
 
-                var result = com.GenerarRMT(in_param);
-                return result;
+                return com.GenerarRMT(in_param);
             }
             catch (FaultException e)
             {
