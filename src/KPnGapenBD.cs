@@ -1,5 +1,4 @@
 using System;
-using System.Deployment.Internal;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
 using KactusDiscovery;
@@ -104,7 +103,7 @@ namespace KPnGapenBD
             }
             catch (FaultException e)
             {
-                //Falla de Negocioe
+                //Falla de Negocio
                 throw new COMException(e.Message);
             }
             catch (CommunicationException)
